@@ -7,7 +7,7 @@ using DG.Tweening;
 /// Walks toward the nearest target along x only. Within 1.5 units it jumps up and drops onto that
 /// target.
 /// </summary>
-public class 长脚怪物 : MonoBehaviour
+public class 大长脚怪物 : MonoBehaviour
 {
     public Transform 左脚, 右脚;
     public bool isabiliy;
@@ -17,6 +17,21 @@ public class 长脚怪物 : MonoBehaviour
     public GameObject 飞天特效;
     public GameObject 坐下的特效;
     public int direction;
+    public bool openattack;
+    public int health = 3000;
+    public void gethurt(int damage)
+    {
+        health -= damage;
+        if (health <= 0)
+        {
+            StartCoroutine(die());
+        }
+    }
+    IEnumerator die()
+    {
+        Destroy(gameObject);
+        yield return new WaitForSeconds(0);
+    }
     private void Start()
     {
         游戏控制中心 = GameObject.Find("GameCenter").GetComponent<GameCenter>();
@@ -35,6 +50,7 @@ public class 长脚怪物 : MonoBehaviour
     IEnumerator 开始能力()
     {
         Vector2 end = new Vector2(transform.position.x, transform.position.y);
+        openattack = true;
         游戏控制中心.PlaySound("飞天");
         transform.DOMoveY(10, 0.4f);
         GameObject newtrayna = Instantiate(飞天特效);
@@ -65,6 +81,7 @@ public class 长脚怪物 : MonoBehaviour
         游戏控制中心.PlaySound("爆炸2");
         // Clearing this lets walking and the foot swing resume.
         isabiliy = false;
+        openattack = false;
     }
     IEnumerator 寻找目标()
     {
