@@ -361,6 +361,8 @@ namespace UnityEngine
         public static void Run(float seconds) => Frames((int)Math.Round(seconds * 60));
         // Whether the next frame runs a fixed step (FixedUpdate reads one-frame input only then).
         public static bool FixedStepNext => World.fixedTime + 0.02 <= World.time + Time.timeScale / 60.0 + 1e-9;
+        // The scripts of type T on active scene objects.
+        public static IEnumerable<T> All<T>() => World.objects.Where(o => o.Live).SelectMany(o => o.GetComponents<T>()).ToList();
         // A scene object by name, active or not.
         public static GameObject Object(string name) => World.objects.FirstOrDefault(o => o.name == name && o.InScene);
 
