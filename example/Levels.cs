@@ -248,7 +248,7 @@ public static class Levels
         c.fx = e.debris;
         c.boom = e.boom;
         c.死了的声音 = "猪死了";
-        GameObject based = Drawn("王猪", 10, -3.2f, null, "Enemy");
+        GameObject based = Drawn("王猪", 7.5f, -1.8f, null, "Enemy");
         Body<CircleCollider2D>(based).radius = 0.3f;
         PigBase(based, 4, e).分数 = 3000;
 
