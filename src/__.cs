@@ -34,11 +34,10 @@ public class 招募 : MonoBehaviour
 			key = 50000;
 			break;
 		}
-		// Index 2 is only spawned in place while GameCenter.白斩鸡 is null; if 花钱 succeeds but 白斩鸡 is
-		// set, the second 花钱 below is called again for the same index.
+		// Index 2 is only charged and spawned in place while GameCenter.白斩鸡 is null.
 		if (this.招募索引 == 2 && 
-			游戏控制中心.花钱(base.transform.position, key, 2f, 1f) && 
-			游戏控制中心.白斩鸡 == null)
+			游戏控制中心.白斩鸡 == null && 
+			游戏控制中心.花钱(base.transform.position, key, 2f, 1f))
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.birds[this.招募索引]);
 			gameObject.name = this.birds[this.招募索引].name;
@@ -48,9 +47,7 @@ public class 招募 : MonoBehaviour
 			gameObject.transform.position = base.transform.position;
 			return;
 		}
-		// Reached for every index when the first branch fails, so index 2 can charge here and then
-		// spawn nothing.
-		if (游戏控制中心.花钱(base.transform.position, key, 2f, 1f))
+		if (this.招募索引 != 2 && 游戏控制中心.花钱(base.transform.position, key, 2f, 1f))
 		{
 			// Indices 0 and 3 fly to the launcher or bowl; index 1 stays where it spawns.
 			if (this.招募索引 == 0 || this.招募索引 == 3)
