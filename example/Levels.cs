@@ -280,7 +280,7 @@ public static class Levels
         var score = center.分数显示.AddComponent<分数>();
         score.Numbers = Arts("分", 10);
         score.数字模板 = Prefab(Drawn("分数字", 0, 0));
-        if (n >= 4) center.score = 1000000;
+        if (n >= 4) center.score = 2000000;
     }
 
     static void Nest(Effects e)
