@@ -1,4 +1,5 @@
 // What every test starts from: a fresh world with the example's levels, and the example's own commands.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -23,6 +24,11 @@ public abstract class Game
         foreach (var c in commands) Assert.True(Play.Command(c), c);
     }
 
+    // A pull from the seat at -6,-1.7 by dx left and dy down, then the release.
+    protected static void Shoot(float dx, float dy) =>
+        Do("press -6 -1.7", FormattableString.Invariant($"move {-6 - dx} {-1.7 - dy}"), "wait 0.1", "release");
+
     protected static GameObject Find(string name) => Host.Object(name);
+    protected static T Get<T>(string name) => Find(name).GetComponent<T>();
     protected static GameCenter Center => Find("GameCenter").GetComponent<GameCenter>();
 }
