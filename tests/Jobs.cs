@@ -103,4 +103,71 @@ public class Jobs : Game
         Assert.NotNull(Find("爆炸(Clone)"));
         Assert.True(pig.GetComponent<Rigidbody2D>().velocity.y > 5);
     }
+
+    [Fact]
+    public void J5_HitsBreakBlocksAndKillPigs()
+    {
+        Start();
+        Do("wait 1.5");
+        Shoot(0.9f, 0.4f);
+        Do("wait 2.5");
+        Assert.Contains("鸟撞", sounds);
+        Assert.NotNull(Find("烟雾(Clone)"));
+        Assert.Contains("水果piu", sounds);
+        Assert.NotNull(Find("碎片(Clone)"));
+        Assert.Contains("猪死了", sounds);
+        Assert.Equal(1, Center.全猪集.Count);
+        Assert.True(Center.score >= 2 * 5000 + 500 + 10);
+    }
+
+    [Fact]
+    public void J6_AStoppedBirdDiesAndTheNextTurnStarts()
+    {
+        Start();
+        Do("wait 1.5");
+        Shoot(0.5f, 0);
+        Do("wait 3");
+        GameObject red = Find("红鸟");
+        Assert.Equal(Vector2.zero, red.GetComponent<Rigidbody2D>().velocity);
+        Assert.DoesNotContain("鸟死了", sounds);
+        Do("wait 7");
+        Assert.Null(Find("红鸟"));
+        Assert.Contains("鸟死了", sounds);
+        Assert.True(Center.huitime > 1);
+        Assert.True(Center.cancontrol);
+    }
+
+    [Fact]
+    public void J7_TheLastPigGoneWins()
+    {
+        Start();
+        Do("wait 1.5");
+        Shoot(0.72f, 0.7f);
+        Do("wait 14");
+        Shoot(0.9f, 0.4f);
+        Do("wait 14");
+        Assert.Empty(Center.全猪集);
+        Assert.Contains("鸟欢呼", sounds);
+        Assert.Contains("胜利", sounds);
+        Assert.True(Find("过关菜单").activeSelf);
+        Assert.True(Find("下一关").activeSelf);
+        Assert.Equal(Center.score.ToString().Length, Find("结束总分").transform.childCount);
+        Assert.True(Center.score > 2 * 10000 + 3 * 5000);
+    }
+
+    [Fact]
+    public void J8_BirdsRunOutBelowLevel4Loses()
+    {
+        Start();
+        Do("wait 1.5");
+        for (int i = 0; i < 4; i++)
+        {
+            Shoot(0.6f, 0);
+            Do("wait 2.5");
+        }
+        Do("wait 12");
+        Assert.NotEmpty(Center.全猪集);
+        Assert.True(Find("过关菜单").activeSelf);
+        Assert.False(Find("下一关").activeSelf);
+    }
 }
