@@ -170,4 +170,121 @@ public class Jobs : Game
         Assert.True(Find("过关菜单").activeSelf);
         Assert.False(Find("下一关").activeSelf);
     }
+
+    [Fact]
+    public void J9_ScorePopupsAndTheTotal()
+    {
+        Start();
+        Do("wait 0.5");
+        Center.展示分数(new Vector3(1, 1, 0), 5000, 1, 1);
+        Center.展示分数(new Vector3(1, 2, 0), 10000, 2, 1);
+        Host.Frames(2);
+        var popups = Host.All<分数>().ToList();
+        Assert.Equal(new[] { 4, 5 }, popups.Select(p => p.transform.childCount));
+        Assert.Equal(Color.green, popups[0].transform.GetChild(0).GetComponent<SpriteRenderer>().color);
+        Assert.Equal("分1", popups[1].transform.GetChild(0).GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(Color.red, popups[1].transform.GetChild(4).GetComponent<SpriteRenderer>().color);
+        Do("wait 0.3");
+        Assert.Equal(new Vector3(2, 2, 2), popups[1].transform.localScale);
+        Do("wait 1.2");
+        Assert.Empty(Host.All<分数>());
+        Transform total = Find("总分").transform;
+        Assert.Equal("数1 数5 数0 数0 数0", string.Join(" ", Enumerable.Range(0, 5).Select(i => total.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name)));
+    }
+
+    [Fact]
+    public void J10_PanZoomFollowAndSky()
+    {
+        Start();
+        Do("wait 1.5", "click 0 3", "rpress 0 0", "move 2 0", "wait 0.5", "rrelease");
+        Transform cam = Camera.main.transform, sky = Find("背景会动的树").transform;
+        Assert.True(cam.position.x < -1);
+        Assert.Equal(cam.position.x / 10, sky.position.x, 2);
+        Do("scroll 1", "scroll 1", "scroll 1");
+        Assert.Equal(3, Camera.main.orthographicSize, 3);
+        Do("scroll -1");
+        Assert.Equal(4, Camera.main.orthographicSize, 3);
+        Transform layer = sky.GetChild(0);
+        layer.localPosition = new Vector3(-31, 2, 0);
+        Host.Frames(1);
+        Assert.Equal(22, layer.localPosition.x);
+
+        Host.Load("Level-0");
+        Do("wait 3");
+        Assert.Equal(1, Camera.main.transform.position.x, 2);
+        Assert.Equal(-10 + 0.1f, Find("天空0").transform.position.x, 2);
+    }
+
+    [Fact]
+    public void J11_PauseRestartLevelsAndQuit()
+    {
+        Start();
+        Do("wait 1", "button 界面 click");
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Find("侧菜单").activeSelf);
+        Do("button 界面 click");
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(Find("侧菜单").activeSelf);
+        Do("button 界面 出现和消失 侧菜单");
+        Assert.True(Find("侧菜单").activeSelf);
+        Do("button 界面 ShowShop", "wait 0.4");
+        Assert.Equal(new Vector2(349, 68), Get<RectTransform>("商店").anchoredPosition);
+        Do("button 界面 ShowShop", "wait 0.4");
+        Assert.Equal(new Vector2(349, 0), Get<RectTransform>("商店").anchoredPosition);
+
+        GameCenter before = Center;
+        Do("button 界面 click", "button 界面 restart");
+        Assert.Equal(1, Time.timeScale);
+        Assert.NotSame(before, Center);
+        Do("button 界面 nextlevel");
+        Assert.Equal("Level-2", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Do("button 界面 seletlevel 4");
+        Assert.NotNull(Find("母猪"));
+        Do("button 界面 quit");
+        Assert.True(Host.QuitCalled);
+    }
+
+    [Fact]
+    public void J12_BuyTheRoof()
+    {
+        Start("Level-4");
+        Do("wait 1", "button 界面 BuyProtect");
+        GameObject roof = Find("房檐");
+        Assert.Equal(Find("碗").transform.position.x, roof.transform.position.x);
+        Assert.True(roof.transform.position.y > 5);
+        Assert.Equal(1900000, Center.score);
+        Assert.True(Center.是否有房檐);
+        Do("wait 0.5");
+        Assert.Equal(-3.25f, roof.transform.position.y);
+        Assert.Contains("铁门音效", sounds);
+        Center.score = 99999;
+        Do("button 界面 BuyProtect", "wait 0.5");
+        Assert.Equal(99999, Center.score);
+        Assert.Single(Host.All<房檐>());
+    }
+
+    [Fact]
+    public void J13_RecruitFromTheCampMenu()
+    {
+        Start("Level-4");
+        Do("wait 1", "move -10.5 0", "wait 0.1");
+        Assert.Equal(0.3f, Find("选择器").transform.localScale.x);
+        Do("click -10.5 0", "wait 0.5", "click -11.25 0.75", "wait 1.2");
+        Assert.Equal(1990000, Center.score);
+        Assert.Equal(Find("碗").transform.position.x, Find("红鸟(Clone)").transform.position.x, 1);
+        Do("click -9.75 0.75", "wait 0.1");
+        Assert.Equal(1970000, Center.score);
+        Assert.NotNull(Find("绿鸟"));
+        Do("click -11.25 -0.75", "wait 0.1");
+        Assert.Equal(1270000, Center.score);
+        Assert.Same(Find("大白鸟"), Center.白斩鸡);
+        Do("click -11.25 -0.75", "wait 0.1", "click -9.75 -0.75", "wait 0.1");
+        Assert.Equal(1220000, Center.score);
+        Assert.Single(Host.All<白鸟>());
+        Assert.Equal(2, Host.All<蓝鸟>().Count());
+        Center.score = 9999;
+        Do("click -11.25 0.75", "wait 1.2");
+        Assert.Equal(9999, Center.score);
+        Assert.Single(Host.All<红鸟>().Where(b => b.name == "红鸟(Clone)"));
+    }
 }
