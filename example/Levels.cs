@@ -228,9 +228,9 @@ public static class Levels
         Interface();
 
         RedBird(-7, e);
-        Bird<蓝鸟>("蓝鸟", -7.7f, e);
-        Bird<黄鸟>("黄鸟", -8.4f, e);
-        BlackBird(-9.1f, e);
+        Bird<蓝鸟>("蓝鸟", -9.5f, e);
+        Bird<黄鸟>("黄鸟", -10.2f, e);
+        BlackBird(-10.9f, e);
 
         GameObject pig = Drawn("猪", 5, -3.2f, null, "Enemy");
         Body<CircleCollider2D>(pig).radius = 0.3f;
@@ -307,8 +307,8 @@ public static class Levels
     static void Camp(Effects e)
     {
         GameObject bowl = Drawn("碗", -4.5f, -3.4f);
-        GameObject camp = Obj("营地", -10.5f, -3);
-        GameObject refuge = Drawn("难民营", -10.5f, -3, camp);
+        GameObject camp = Obj("营地", -12.5f, -3);
+        GameObject refuge = Drawn("难民营", -12.5f, -3, camp);
         refuge.AddComponent<BoxCollider2D>().size = new Vector2(1, 1);
         var recruit = refuge.AddComponent<招募>();
         recruit.spawnfx = Prefab(Drawn("招募特效", 0, 0));
@@ -335,7 +335,7 @@ public static class Levels
         GameObject blue = Prefab(Bird<蓝鸟>("蓝鸟", 0, e));
         recruit.birds = new List<GameObject> { red, green, white, blue };
 
-        GameObject menu = Drawn("选择器", -10.5f, 0);
+        GameObject menu = Drawn("选择器", -12.5f, 0);
         menu.AddComponent<CircleCollider2D>().radius = 1;
         var chooser = menu.AddComponent<选择器>();
         chooser.难民营 = refuge;
@@ -381,7 +381,7 @@ public static class Levels
         Obj("右", 6.2f, -1.7f, pigSling).AddComponent<LineRenderer>();
         Obj("左", 5.8f, -1.7f, pigSling).AddComponent<LineRenderer>();
 
-        GameObject shell = Drawn("炮弹", 2, 0.6f);
+        GameObject shell = Drawn("炮弹", -5, 1.4f);
         Body<CircleCollider2D>(shell).radius = 0.2f;
         shell.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         shell.AddComponent<炮弹>().boom = e.boom;

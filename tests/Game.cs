@@ -29,6 +29,7 @@ public abstract class Game
         Do("press -6 -1.7", FormattableString.Invariant($"move {-6 - dx} {-1.7 - dy}"), "wait 0.1", "release");
 
     protected static GameObject Find(string name) => Host.Object(name);
+    protected static void Gone(UnityEngine.Object o) => Assert.True(o == null);
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
     protected static GameCenter Center => Find("GameCenter").GetComponent<GameCenter>();
 }

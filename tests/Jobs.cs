@@ -267,24 +267,155 @@ public class Jobs : Game
     public void J13_RecruitFromTheCampMenu()
     {
         Start("Level-4");
-        Do("wait 1", "move -10.5 0", "wait 0.1");
+        Do("wait 1", "move -12.5 0", "wait 0.1");
         Assert.Equal(0.3f, Find("选择器").transform.localScale.x);
-        Do("click -10.5 0", "wait 0.5", "click -11.25 0.75", "wait 1.2");
+        Do("click -12.5 0", "wait 0.5", "click -13.25 0.75", "wait 1.2");
         Assert.Equal(1990000, Center.score);
         Assert.Equal(Find("碗").transform.position.x, Find("红鸟(Clone)").transform.position.x, 1);
-        Do("click -9.75 0.75", "wait 0.1");
+        Do("click -11.75 0.75", "wait 0.1");
         Assert.Equal(1970000, Center.score);
         Assert.NotNull(Find("绿鸟"));
-        Do("click -11.25 -0.75", "wait 0.1");
+        Do("click -13.25 -0.75", "wait 0.1");
         Assert.Equal(1270000, Center.score);
         Assert.Same(Find("大白鸟"), Center.白斩鸡);
-        Do("click -11.25 -0.75", "wait 0.1", "click -9.75 -0.75", "wait 0.1");
+        Do("click -13.25 -0.75", "wait 0.1", "click -11.75 -0.75", "wait 0.1");
         Assert.Equal(1220000, Center.score);
         Assert.Single(Host.All<白鸟>());
         Assert.Equal(2, Host.All<蓝鸟>().Count());
         Center.score = 9999;
-        Do("click -11.25 0.75", "wait 1.2");
+        Do("click -13.25 0.75", "wait 1.2");
         Assert.Equal(9999, Center.score);
         Assert.Single(Host.All<红鸟>().Where(b => b.name == "红鸟(Clone)"));
+    }
+
+    static GameObject Spawn(GameObject prefab, float x, float y)
+    {
+        GameObject g = Object.Instantiate(prefab);
+        g.transform.position = new Vector3(x, y, 0);
+        return g;
+    }
+
+    [Fact]
+    public void J14_PigletsAndFeetHurtTheCamp()
+    {
+        Start("Level-4");
+        Do("wait 1");
+        var camp = Get<招募>("难民营");
+        var templates = Get<母猪>("母猪").猪仔模板;
+        Spawn(templates[1], -12.5f, -2.35f);
+        Do("wait 0.1");
+        Assert.Equal(8, camp.health);
+        Spawn(templates[0], -12.5f, -2.35f);
+        Do("wait 0.1");
+        Assert.Equal(7, camp.health);
+        Spawn(templates[2], -12.5f, -2.2f);
+        Do("wait 0.1");
+        Assert.Null(Find("营地"));
+    }
+
+    [Fact]
+    public void J15_TheSowsPigletIsFlungAtAFreeBird()
+    {
+        Start("Level-4");
+        GameObject piglet = null;
+        for (int i = 0; i < 20 * 60 && piglet == null; i++)
+        {
+            Host.Frames(1);
+            piglet = Find("弹弓猪崽(Clone)");
+        }
+        Host.Frames(1);
+        Vector3 target = piglet.GetComponent<弹弓猪仔>().目标;
+        GameObject bird = Center.飞鸟集.First(b => b.transform.position == target);
+        float nearest = float.MaxValue;
+        for (int i = 0; i < 70; i++)
+        {
+            Host.Frames(1);
+            nearest = System.Math.Min(nearest, Vector2.Distance(Find("放猪点").transform.position, piglet.transform.position));
+        }
+        Assert.True(nearest < 0.05f);
+        Do("wait 4.5");
+        Gone(bird);
+        Assert.Contains("鸟死了", sounds);
+        Do("wait 5.5");
+        Gone(piglet);
+    }
+
+    [Fact]
+    public void J16_TheMonsterWalksJumpsAndLandsOnABird()
+    {
+        Start("Level-4");
+        Do("wait 1");
+        var monster = Spawn(Get<母猪>("母猪").猪仔模板[2], -3, -3.2f).GetComponent<大长脚怪物>();
+        Do("wait 1");
+        Assert.True(monster.transform.position.x < -3.5f);
+        bool attacked = false;
+        for (int i = 0; i < 6 * 60 && !sounds.Contains("鸟死了"); i++)
+        {
+            Host.Frames(1);
+            attacked |= monster.openattack;
+        }
+        Assert.True(attacked);
+        Assert.Contains("飞天", sounds);
+        Assert.Contains("鸟死了", sounds);
+        Assert.True(Center.飞鸟集.Count < 4);
+    }
+
+    [Fact]
+    public void J17_TheRoofCrushesPigletsAndWearsOut()
+    {
+        Start("Level-4");
+        Do("wait 1", "button 界面 BuyProtect", "wait 0.5");
+        var roof = Get<房檐>("房檐");
+        GameObject piglet = Spawn(Get<母猪>("母猪").猪仔模板[0], -4.5f, -2.85f);
+        Do("wait 0.1");
+        Gone(piglet);
+        Assert.Equal(39, roof.health);
+        roof.health = 1;
+        Spawn(Get<母猪>("母猪").猪仔模板[0], -4.5f, -2.85f);
+        Do("wait 0.1");
+        Gone(roof);
+        Assert.NotNull(Find("房檐爆炸(Clone)"));
+    }
+
+    [Fact]
+    public void J18_AThiefTakesAnEggHome()
+    {
+        Start("Level-3");
+        Do("wait 0.5");
+        Assert.Equal(3, Center.张全蛋.Count);
+        var thief = Get<偷偷猪>("偷偷猪");
+        for (int i = 0; i < 10 * 60 && thief.hand == null; i++) Host.Frames(1);
+        GameObject egg = thief.hand;
+        Assert.Same(thief.transform, egg.transform.parent);
+        Assert.Same(thief.gameObject, egg.GetComponent<蛋>().owner);
+        Do("wait 6");
+        Assert.True(thief.GetComponent<SpriteRenderer>().color.a < 1);
+        Do("wait 3");
+        Gone(thief);
+        Assert.Equal(2, Center.张全蛋.Count);
+
+        Transform block = Find("木块").transform, other = Center.张全蛋[0].transform;
+        block.position = other.position + new Vector3(0, 0.6f, 0);
+        Do("wait 1");
+        Assert.Equal(-3, block.position.y, 1);
+    }
+
+    [Fact]
+    public void J19_TheGreenBirdFetchesStolenEggs()
+    {
+        Start("Level-4");
+        Do("wait 1", "click -12.5 0", "wait 0.5", "click -11.75 0.75", "wait 0.6");
+        var green = Get<greenbird>("绿鸟");
+        Assert.True(green.transform.position.y > Find("鸟巢").transform.position.y + 3);
+        var thief = Get<偷偷猪>("偷偷猪");
+        for (int i = 0; i < 10 * 60 && thief.hand == null; i++) Host.Frames(1);
+        GameObject egg = thief.hand;
+        for (int i = 0; i < 5 * 60 && egg.transform.parent != green.transform; i++) Host.Frames(1);
+        Assert.Same(green.transform, egg.transform.parent);
+        for (int i = 0; i < 3 * 60 && egg.transform.parent != null; i++) Host.Frames(1);
+        Assert.True(Vector2.Distance(Find("鸟巢").transform.position, egg.transform.position) < 1);
+        green.time = 0.5f;
+        Do("wait 1");
+        Gone(green);
     }
 }
