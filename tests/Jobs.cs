@@ -418,4 +418,130 @@ public class Jobs : Game
         Do("wait 1");
         Gone(green);
     }
+
+    [Fact]
+    public void J20_TheWhiteBirdWalksCrouchesAndKicks()
+    {
+        Start("Level-4");
+        Do("wait 1", "click -12.5 0", "wait 0.5", "click -13.25 -0.75", "wait 1.1");
+        var white = Get<白鸟>("大白鸟");
+        Transform t = white.transform, cam = Camera.main.transform;
+        Assert.Equal(0.58f, t.position.y, 3);
+        Assert.Equal(t.position.x, cam.position.x, 3);
+        Assert.True(Camera.main.orthographicSize > 6);
+        float x = t.position.x;
+        Do("key D", "wait 0.5", "keyup D");
+        Assert.True(t.position.x > x + 0.5f);
+        Do("key S", "wait 0.1");
+        Assert.Equal(-1.21f, t.position.y);
+        Assert.Equal("蹲脚", white.左脚.GetComponent<SpriteRenderer>().sprite.name);
+        Do("keyup S", "key A", "wait 0.1");
+        Assert.Equal(0.83f, t.position.y);
+        Assert.True(white.GetComponent<SpriteRenderer>().flipX);
+        Do("keyup A");
+        Assert.False(white.GetComponent<SpriteRenderer>().flipX);
+
+        var monster = Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x + 1.3f, white.右脚.position.y).GetComponent<大长脚怪物>();
+        Do("key J", "keyup J", "wait 0.1");
+        Assert.Equal(2700, monster.health);
+        Object.Destroy(monster.gameObject);
+        Do("wait 1");
+        monster = Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x + 1.3f, white.右脚.position.y).GetComponent<大长脚怪物>();
+        monster.health = 300;
+        Do("key J", "keyup J", "wait 0.1");
+        Gone(monster);
+
+        GameObject block = Find("木块");
+        int score = Center.score;
+        block.transform.position = white.左脚.position;
+        Do("wait 0.1");
+        Gone(block);
+        Assert.Equal(score + 500, Center.score);
+
+        int health = white.health;
+        Do("button 炮弹 setaim -1,0", "wait 2");
+        Assert.Contains("爆炸2", sounds);
+        Assert.Equal(health - 100, white.health);
+        white.health = 100;
+        Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x, t.position.y);
+        Do("wait 0.5");
+        Gone(white);
+    }
+
+    [Fact]
+    public void J21_TheShellFliesLeftAndExplodes()
+    {
+        Start("Level-4");
+        Do("wait 1");
+        GameObject idle = Object.Instantiate(Find("炮弹"));
+        idle.transform.position = new Vector3(0, 3, 0);
+        Transform shell = Find("炮弹").transform;
+        Do("button 炮弹 setaim -1,0", "wait 1");
+        Assert.Equal(-9, shell.position.x, 1);
+        Find("木块").transform.position = shell.position + new Vector3(-0.5f, 0, 0);
+        Do("wait 0.2");
+        Gone(shell);
+        Assert.Contains("爆炸2", sounds);
+        Assert.NotNull(Find("爆炸(Clone)"));
+        Do("wait 18.5");
+        Assert.NotNull(idle.transform);
+        Do("wait 0.5");
+        Gone(idle);
+    }
+
+    [Fact]
+    public void J22_TheLateSlingshotComesBack()
+    {
+        Start("Level-5");
+        Do("wait 1");
+        Transform late = Find("后弹弓").transform;
+        Assert.Equal(6, late.position.x);
+        Assert.False(late.GetChild(0).gameObject.activeSelf);
+        Object.Destroy(late.GetComponent<出现>().什么物体破坏后出现);
+        Do("wait 1.1");
+        Assert.True(late.GetChild(0).gameObject.activeSelf && late.GetChild(1).gameObject.activeSelf);
+        Assert.False(Get<LineRenderer>("后右").enabled);
+        Do("wait 2.1");
+        Assert.Equal(-3, late.position.x);
+        Assert.True(Get<LineRenderer>("后右").enabled && Get<LineRenderer>("后左").enabled);
+    }
+
+    [Fact]
+    public void J23_ASoundTakesTheFirstIdleSource()
+    {
+        Start();
+        Do("wait 1");
+        var audio = Get<AudioCenter>("AudioCenter");
+        sounds.Clear();
+        for (int i = 0; i < 11; i++) audio.PlaySound(i == 0 ? "胜利" : "消费");
+        Assert.Equal(10, sounds.Count);
+        Assert.Equal("胜利", audio.Audioplayer[0].clip.name);
+        Do("wait 0.6");
+        audio.PlaySound("拳头");
+        Assert.Equal("拳头", audio.Audioplayer[0].clip.name);
+    }
+
+    [Fact]
+    public void J24_CursorTreeSmokeAndDebris()
+    {
+        Start();
+        Do("wait 0.1", "press 1 1");
+        var hand = Get<手>("手");
+        Assert.Equal((Vector2)Camera.main.WorldToScreenPoint(new Vector3(1, 1, 0)), (Vector2)hand.GetComponent<RectTransform>().position);
+        Assert.Same(hand.拳头, hand.GetComponent<UnityEngine.UI.Image>().sprite);
+        Do("release");
+        Assert.Same(hand.手指, hand.GetComponent<UnityEngine.UI.Image>().sprite);
+        Assert.Contains(Get<SpriteRenderer>("树").sprite, Get<树>("树").states);
+
+        var smoke = Object.Instantiate(Get<Drag>("红鸟").烟雾).transform;
+        Host.Frames(2);
+        Vector3 at = smoke.position;
+        Do("wait 1");
+        Assert.True(smoke.localScale.x < 1 && smoke.eulerAngles.z != 0);
+        Assert.NotEqual(at, smoke.position);
+        var debris = Object.Instantiate(Get<block>("木块").fx).transform;
+        Do("wait 2.1");
+        Gone(smoke);
+        Gone(debris);
+    }
 }
