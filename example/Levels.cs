@@ -31,6 +31,7 @@ public static class Levels
     {
         var g = new GameObject(name) { tag = tag };
         if (parent != null) g.transform.parent = parent.transform;
+        g.transform.localScale = Vector3.one;
         g.transform.position = new Vector3(x, y, parent == null ? 0 : parent.transform.position.z);
         return g;
     }
@@ -381,7 +382,7 @@ public static class Levels
         Obj("右", 6.2f, -1.7f, pigSling).AddComponent<LineRenderer>();
         Obj("左", 5.8f, -1.7f, pigSling).AddComponent<LineRenderer>();
 
-        GameObject shell = Drawn("炮弹", -5, 1.4f);
+        GameObject shell = Drawn("炮弹", -5, 1.6f);
         Body<CircleCollider2D>(shell).radius = 0.2f;
         shell.GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.FreezeAll;
         shell.AddComponent<炮弹>().boom = e.boom;

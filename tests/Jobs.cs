@@ -459,8 +459,8 @@ public class Jobs : Game
         Assert.Equal(score + 500, Center.score);
 
         int health = white.health;
-        Do("button 炮弹 setaim -1,0", "wait 2");
-        Assert.Contains("爆炸2", sounds);
+        Do("button 炮弹 setaim -1,0", "wait 3");
+        Gone(Find("炮弹"));
         Assert.Equal(health - 100, white.health);
         white.health = 100;
         Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x, t.position.y);

@@ -177,7 +177,7 @@ namespace UnityEngine
             {
                 if (c.done) continue;
                 if (c.owner.destroyed || c.owner.go.destroyed || !c.owner.go.Live) { c.done = true; continue; }
-                bool due = fixedStep ? c.kind == 2 : c.kind == 0 && frame > c.mark || c.kind == 1 && time >= c.resumeAt - 1e-9;
+                bool due = fixedStep ? c.kind == 2 : c.kind == 0 && frame > c.mark || c.kind == 1 && time >= c.resumeAt - 1e-6;
                 if (due) Step(c);
             }
             coroutines.RemoveAll(c => c.done);
@@ -325,7 +325,7 @@ namespace UnityEngine
             RunCoroutines(false);
             DG.Tweening.DOTween.Step(1 / 60f * Time.timeScale);
             foreach (var d in destroys.ToArray())
-                if (d.due <= time + 1e-9)
+                if (d.due <= time + 1e-6)
                 {
                     destroys.Remove(d);
                     DestroyNow(d.obj);
