@@ -513,7 +513,9 @@ public class Jobs : Game
         Do("wait 1");
         var audio = Get<AudioCenter>("AudioCenter");
         sounds.Clear();
-        for (int i = 0; i < 11; i++) audio.PlaySound(i == 0 ? "胜利" : "消费");
+        audio.PlaySound("胜利");
+        Assert.Equal(new[] { "胜利" }, sounds);
+        for (int i = 0; i < 10; i++) audio.PlaySound("消费");
         Assert.Equal(10, sounds.Count);
         Assert.Equal("胜利", audio.Audioplayer[0].clip.name);
         Do("wait 0.6");
