@@ -116,7 +116,7 @@ public class Jobs : Game
         Assert.Contains("水果piu", sounds);
         Assert.NotNull(Find("碎片(Clone)"));
         Assert.Contains("猪死了", sounds);
-        Assert.Equal(1, Center.全猪集.Count);
+        Assert.Single(Center.全猪集);
         Assert.True(Center.score >= 2 * 5000 + 500 + 10);
     }
 
@@ -285,7 +285,7 @@ public class Jobs : Game
         Center.score = 9999;
         Do("click -13.25 0.75", "wait 1.2");
         Assert.Equal(9999, Center.score);
-        Assert.Single(Host.All<红鸟>().Where(b => b.name == "红鸟(Clone)"));
+        Assert.Single(Host.All<红鸟>(), b => b.name == "红鸟(Clone)");
     }
 
     static GameObject Spawn(GameObject prefab, float x, float y)
