@@ -66,7 +66,7 @@ namespace DG.Tweening
         public static Tweener To(DOGetter<Vector2> getter, DOSetter<Vector2> setter, Vector2 endValue, float duration)
         {
             Vector2 start = getter();
-            return Make(setter.Target as UnityEngine.Object, duration, e => setter(e >= 1 ? endValue : start + (endValue - start) * e));
+            return Make(setter.Target as UnityEngine.Object, duration, e => setter(Lerp(start, endValue, e)));
         }
 
         public static Tweener To(DOGetter<Vector3> getter, DOSetter<Vector3> setter, Vector3 endValue, float duration)
@@ -159,7 +159,7 @@ namespace DG.Tweening
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
         {
             Vector2 start = target.anchoredPosition;
-            return DOTween.Make(target, duration, e => target.anchoredPosition = e >= 1 ? endValue : start + (endValue - start) * e);
+            return DOTween.Make(target, duration, e => target.anchoredPosition = DOTween.Lerp(start, endValue, e));
         }
     }
 }

@@ -172,8 +172,7 @@ namespace UnityEngine
                 Vector2 v = r.velocity;
                 if (r.InverseMass > 0) v += gravity * (r.gravityScale * dt) + r.force * (dt / r.mass);
                 r.force = Vector2.zero;
-                if (r.Frozen(RigidbodyConstraints2D.FreezePositionX)) v.x = 0;
-                if (r.Frozen(RigidbodyConstraints2D.FreezePositionY)) v.y = 0;
+                v = Free(r, v);
                 r.velocity = v;
                 r.angularVelocity = r.Frozen(RigidbodyConstraints2D.FreezeRotation) ? 0 : r.angularVelocity / (1 + dt * r.angularDrag);
                 r.transform.position += (Vector3)(v * dt);
@@ -207,7 +206,7 @@ namespace UnityEngine
 
             for (int k = 0; k < 6; k++)
                 foreach (var p in pairs) Resolve(p);
-            Settle(bodies, pairs);
+            Settle(pairs);
         }
 
         static void Enter(Collider2D self, Collider2D other)
@@ -231,8 +230,8 @@ namespace UnityEngine
             Test(p.a, p.b, out Vector2 n, out float depth);
             if (depth <= 0) return;
             Vector2 move = n * (depth / (ia + ib));
-            if (ia > 0) Push(p.ra, -move * ia);
-            if (ib > 0) Push(p.rb, move * ib);
+            if (ia > 0) p.ra.transform.position += (Vector3)Free(p.ra, -move * ia);
+            if (ib > 0) p.rb.transform.position += (Vector3)Free(p.rb, move * ib);
 
             Vector2 va = ia > 0 ? p.ra.velocity : Vector2.zero, vb = ib > 0 ? p.rb.velocity : Vector2.zero;
             float vn = Vector2.Dot(vb - va, n);
@@ -241,26 +240,20 @@ namespace UnityEngine
             Vector2 t = new Vector2(-n.y, n.x);
             float jt = Mathf.Clamp(-Vector2.Dot(vb - va, t) / (ia + ib), -Friction * j, Friction * j);
             Vector2 impulse = n * j + t * jt;
-            if (ia > 0) SetVelocity(p.ra, va - impulse * ia);
-            if (ib > 0) SetVelocity(p.rb, vb + impulse * ib);
+            if (ia > 0) p.ra.velocity = Free(p.ra, va - impulse * ia);
+            if (ib > 0) p.rb.velocity = Free(p.rb, vb + impulse * ib);
         }
 
-        static void Push(Rigidbody2D r, Vector2 d)
-        {
-            if (r.Frozen(RigidbodyConstraints2D.FreezePositionX)) d.x = 0;
-            if (r.Frozen(RigidbodyConstraints2D.FreezePositionY)) d.y = 0;
-            r.transform.position += (Vector3)d;
-        }
-
-        static void SetVelocity(Rigidbody2D r, Vector2 v)
+        // A frozen axis neither moves nor keeps speed.
+        static Vector2 Free(Rigidbody2D r, Vector2 v)
         {
             if (r.Frozen(RigidbodyConstraints2D.FreezePositionX)) v.x = 0;
             if (r.Frozen(RigidbodyConstraints2D.FreezePositionY)) v.y = 0;
-            r.velocity = v;
+            return v;
         }
 
         // Slow bodies held up by the ground or by a resting body settle, from the bottom up.
-        static void Settle(List<Rigidbody2D> bodies, List<Contact> pairs)
+        static void Settle(List<Contact> pairs)
         {
             var resting = new HashSet<Rigidbody2D>();
             bool more = true;

@@ -176,7 +176,7 @@ namespace UnityEngine
             foreach (var c in coroutines.ToArray())
             {
                 if (c.done) continue;
-                if (c.owner.destroyed || c.owner.go.destroyed || !c.owner.go.Live) { c.done = true; continue; }
+                if (c.owner.destroyed || !c.owner.go.Live) { c.done = true; continue; }
                 bool due = fixedStep ? c.kind == 2 : c.kind == 0 && frame > c.mark || c.kind == 1 && time >= c.resumeAt - 1e-6;
                 if (due) Step(c);
             }
@@ -304,12 +304,15 @@ namespace UnityEngine
                 if (o.transform.parent == null) AwakeTree(o);
         }
 
+        // A fixed step of 0.02 s is due once game time has reached its end.
+        internal static bool FixedStepDue(double at) => fixedTime + 0.02 <= at + 1e-9;
+
         internal static void Frame()
         {
             frame++;
             time += 1 / 60.0 * Time.timeScale;
             RunStarts();
-            while (fixedTime + 0.02 <= time + 1e-9)
+            while (FixedStepDue(time))
             {
                 fixedTime += 0.02;
                 inFixed = true;
@@ -360,7 +363,7 @@ namespace UnityEngine
         }
         public static void Run(float seconds) => Frames((int)Math.Round(seconds * 60));
         // Whether the next frame runs a fixed step (FixedUpdate reads one-frame input only then).
-        public static bool FixedStepNext => World.fixedTime + 0.02 <= World.time + Time.timeScale / 60.0 + 1e-9;
+        public static bool FixedStepNext => World.FixedStepDue(World.time + Time.timeScale / 60.0);
         // The scripts of type T on active scene objects.
         public static IEnumerable<T> All<T>() => World.objects.Where(o => o.Live).SelectMany(o => o.GetComponents<T>()).ToList();
         // A scene object by name, active or not.
