@@ -31,5 +31,13 @@ public abstract class Game
     protected static GameObject Find(string name) => Host.Object(name);
     protected static void Gone(UnityEngine.Object o) => Assert.True(o == null);
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();
+    // A copy of the sow's template (0 piglet, 1 real pig, 2 monster) at x, y.
+    protected static GameObject Spawn(int template, float x, float y)
+    {
+        GameObject g = UnityEngine.Object.Instantiate(Get<母猪>("母猪").猪仔模板[template]);
+        g.transform.position = new Vector3(x, y, 0);
+        return g;
+    }
+
     protected static GameCenter Center => Find("GameCenter").GetComponent<GameCenter>();
 }

@@ -288,27 +288,19 @@ public class Jobs : Game
         Assert.Single(Host.All<红鸟>(), b => b.name == "红鸟(Clone)");
     }
 
-    static GameObject Spawn(GameObject prefab, float x, float y)
-    {
-        GameObject g = Object.Instantiate(prefab);
-        g.transform.position = new Vector3(x, y, 0);
-        return g;
-    }
-
     [Fact]
     public void J14_PigletsAndFeetHurtTheCamp()
     {
         Start("Level-4");
         Do("wait 1");
         var camp = Get<招募>("难民营");
-        var templates = Get<母猪>("母猪").猪仔模板;
-        Spawn(templates[1], -12.5f, -2.35f);
+        Spawn(1, -12.5f, -2.35f);
         Do("wait 0.1");
         Assert.Equal(8, camp.health);
-        Spawn(templates[0], -12.5f, -2.35f);
+        Spawn(0, -12.5f, -2.35f);
         Do("wait 0.1");
         Assert.Equal(7, camp.health);
-        Spawn(templates[2], -12.5f, -2.2f);
+        Spawn(2, -12.5f, -2.2f);
         Do("wait 0.1");
         Assert.Null(Find("营地"));
     }
@@ -345,7 +337,7 @@ public class Jobs : Game
     {
         Start("Level-4");
         Do("wait 1");
-        var monster = Spawn(Get<母猪>("母猪").猪仔模板[2], -3, -3.2f).GetComponent<大长脚怪物>();
+        var monster = Spawn(2, -3, -3.2f).GetComponent<大长脚怪物>();
         Do("wait 1");
         Assert.True(monster.transform.position.x < -3.5f);
         bool attacked = false;
@@ -366,12 +358,12 @@ public class Jobs : Game
         Start("Level-4");
         Do("wait 1", "button 界面 BuyProtect", "wait 0.5");
         var roof = Get<房檐>("房檐");
-        GameObject piglet = Spawn(Get<母猪>("母猪").猪仔模板[0], -4.5f, -2.85f);
+        GameObject piglet = Spawn(0, -4.5f, -2.85f);
         Do("wait 0.1");
         Gone(piglet);
         Assert.Equal(39, roof.health);
         roof.health = 1;
-        Spawn(Get<母猪>("母猪").猪仔模板[0], -4.5f, -2.85f);
+        Spawn(0, -4.5f, -2.85f);
         Do("wait 0.1");
         Gone(roof);
         Assert.NotNull(Find("房檐爆炸(Clone)"));
@@ -441,12 +433,12 @@ public class Jobs : Game
         Do("keyup A");
         Assert.False(white.GetComponent<SpriteRenderer>().flipX);
 
-        var monster = Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x + 1.3f, white.右脚.position.y).GetComponent<大长脚怪物>();
+        var monster = Spawn(2, t.position.x + 1.3f, white.右脚.position.y).GetComponent<大长脚怪物>();
         Do("key J", "keyup J", "wait 0.1");
         Assert.Equal(2700, monster.health);
         Object.Destroy(monster.gameObject);
         Do("wait 1");
-        monster = Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x + 1.3f, white.右脚.position.y).GetComponent<大长脚怪物>();
+        monster = Spawn(2, t.position.x + 1.3f, white.右脚.position.y).GetComponent<大长脚怪物>();
         monster.health = 300;
         Do("key J", "keyup J", "wait 0.1");
         Gone(monster);
@@ -463,7 +455,7 @@ public class Jobs : Game
         Gone(Find("炮弹"));
         Assert.Equal(health - 100, white.health);
         white.health = 100;
-        Spawn(Get<母猪>("母猪").猪仔模板[2], t.position.x, t.position.y);
+        Spawn(2, t.position.x, t.position.y);
         Do("wait 0.5");
         Gone(white);
     }

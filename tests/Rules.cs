@@ -156,19 +156,18 @@ public class Rules : Game
     {
         Start("Level-4");
         Do("wait 1.5");
-        GameObject template = Get<母猪>("母猪").猪仔模板[0];
-        var first = Spawn(template).GetComponent<弹弓猪仔>();
+        var first = Spawn(0, 10, 3).GetComponent<弹弓猪仔>();
         Host.Frames(1);
         Assert.Equal(Find("蓝鸟").transform.position, first.目标);
         foreach (var bird in Center.飞鸟集.ToList()) Object.Destroy(bird);
         Center.飞鸟集.Clear();
         Host.Frames(1);
-        var second = Spawn(template).GetComponent<弹弓猪仔>();
+        var second = Spawn(0, 10, 3).GetComponent<弹弓猪仔>();
         Host.Frames(1);
         Assert.Equal(Find("难民营").transform.position, second.目标);
         Object.Destroy(Find("营地"));
         Host.Frames(1);
-        var third = Spawn(template).GetComponent<弹弓猪仔>();
+        var third = Spawn(0, 10, 3).GetComponent<弹弓猪仔>();
         Host.Frames(2);
         Gone(third);
     }
@@ -178,8 +177,7 @@ public class Rules : Game
     {
         Start("Level-4");
         Do("wait 1");
-        GameObject template = Get<母猪>("母猪").猪仔模板[2];
-        var monster = Spawn(template).GetComponent<大长脚怪物>();
+        var monster = Spawn(2, 10, 3).GetComponent<大长脚怪物>();
         monster.transform.position = new Vector3(-12, 3, 0);
         Do("wait 0.2");
         Assert.Equal("难民营", monster.aim.name);
@@ -190,12 +188,5 @@ public class Rules : Game
         monster.transform.position = new Vector3(-5, 3, 0);
         Do("wait 0.2");
         Assert.Equal("房檐", monster.aim.name);
-    }
-
-    static GameObject Spawn(GameObject prefab)
-    {
-        GameObject g = Object.Instantiate(prefab);
-        g.transform.position = new Vector3(10, 3, 0);
-        return g;
     }
 }
