@@ -163,17 +163,20 @@ public static class Levels
         return g;
     }
 
-    static 数字 Digits(string name, GameObject parent)
+    // The digit images the scene holds for a number shown at load (none: 数字.Start draws 0).
+    static 数字 Digits(string name, GameObject parent, int shown = 0)
     {
         GameObject digit = Prefab(Obj("数字图", 0, 0));
         digit.AddComponent<Image>();
         var d = Obj(name, 0, 0, parent).AddComponent<数字>();
         d.Numbers = Arts("数", 10);
         d.数字模板 = digit;
+        if (shown > 0)
+            foreach (char c in shown.ToString()) Obj("数字图", 0, 0, d.gameObject).AddComponent<Image>().sprite = d.Numbers[c - '0'];
         return d;
     }
 
-    static void Interface()
+    static void Interface(int score)
     {
         GameObject ui = Obj("界面", 0, 0);
         var u = ui.AddComponent<ui界面>();
@@ -183,7 +186,7 @@ public static class Levels
         u.侧菜单.SetActive(false);
         u.界面 = Obj("暂停菜单", 0, 0, ui);
         u.界面.SetActive(false);
-        u.展示总分 = Digits("总分", ui);
+        u.展示总分 = Digits("总分", ui, score);
         u.过关菜单 = Obj("过关菜单", 0, 0, ui);
         u.结束总分 = Digits("结束总分", u.过关菜单);
         u.过关的下一关按钮 = Obj("下一关", 0, 0, u.过关菜单);
@@ -206,12 +209,14 @@ public static class Levels
 
     static void Level(int n)
     {
+        int points = n >= 4 ? 2000000 : 0;
         Effects e = MakeEffects();
         GameObject sky = Sky(10);
 
         var audio = Obj("AudioCenter", 0, 0).AddComponent<AudioCenter>();
         audio.Audios = Sounds.Select(s => new AudioCenter.Audio { name = s, audio = new AudioClip(s, 0.5f) }).ToList();
-        for (int i = 0; i < 10; i++) audio.Audioplayer.Add(audio.gameObject.AddComponent<AudioSource>());
+        // Enough sources for the blocks' hits at load and the opening cry after them.
+        for (int i = 0; i < 16; i++) audio.Audioplayer.Add(audio.gameObject.AddComponent<AudioSource>());
 
         GameObject cam = Obj("Main Camera", 0, 0, null, "MainCamera");
         cam.transform.position = new Vector3(0, 0, -10);
@@ -226,7 +231,7 @@ public static class Levels
         Obj("Right", -5.8f, -1.7f, sling).AddComponent<LineRenderer>();
         Obj("Left", -6.2f, -1.7f, sling).AddComponent<LineRenderer>();
         Obj("EnemyPoint", 8, 0);
-        Interface();
+        Interface(points);
 
         RedBird(-7, e);
         Bird<蓝鸟>("蓝鸟", -9.5f, e);
@@ -281,7 +286,7 @@ public static class Levels
         var score = center.分数显示.AddComponent<分数>();
         score.Numbers = Arts("分", 10);
         score.数字模板 = Prefab(Drawn("分数字", 0, 0));
-        if (n >= 4) center.score = 2000000;
+        center.score = points;
     }
 
     static void Nest(Effects e)

@@ -8,7 +8,7 @@ public class Jobs : Game
     [Fact]
     public void J1_StartLoadsTheNearestBirdOntoTheSeat()
     {
-        Start();
+        Start("Level-5");
         Do("wait 0.5");
         Assert.Contains(sounds, s => s == "鸟群叫" || s == "开局鸟叫");
         Assert.False(Center.prepare);
@@ -174,8 +174,11 @@ public class Jobs : Game
     [Fact]
     public void J9_ScorePopupsAndTheTotal()
     {
-        Start();
+        Start("Level-4");
         Do("wait 0.5");
+        Transform total = Find("总分").transform;
+        string Total() => string.Join(" ", Enumerable.Range(0, total.childCount).Select(i => total.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name));
+        Assert.Equal("数2 数0 数0 数0 数0 数0 数0", Total());
         Center.展示分数(new Vector3(1, 1, 0), 5000, 1, 1);
         Center.展示分数(new Vector3(1, 2, 0), 10000, 2, 1);
         Host.Frames(2);
@@ -188,8 +191,7 @@ public class Jobs : Game
         Assert.Equal(new Vector3(2, 2, 2), popups[1].transform.localScale);
         Do("wait 1.2");
         Assert.Empty(Host.All<分数>());
-        Transform total = Find("总分").transform;
-        Assert.Equal("数1 数5 数0 数0 数0", string.Join(" ", Enumerable.Range(0, 5).Select(i => total.GetChild(i).GetComponent<UnityEngine.UI.Image>().sprite.name)));
+        Assert.Equal("数2 数0 数1 数5 数0 数0 数0", Total());
     }
 
     [Fact]
@@ -507,8 +509,8 @@ public class Jobs : Game
         sounds.Clear();
         audio.PlaySound("胜利");
         Assert.Equal(new[] { "胜利" }, sounds);
-        for (int i = 0; i < 10; i++) audio.PlaySound("消费");
-        Assert.Equal(10, sounds.Count);
+        for (int i = 0; i < audio.Audioplayer.Count; i++) audio.PlaySound("消费");
+        Assert.Equal(audio.Audioplayer.Count, sounds.Count);
         Assert.Equal("胜利", audio.Audioplayer[0].clip.name);
         Do("wait 0.6");
         audio.PlaySound("拳头");
