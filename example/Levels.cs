@@ -171,8 +171,7 @@ public static class Levels
         var d = Obj(name, 0, 0, parent).AddComponent<数字>();
         d.Numbers = Arts("数", 10);
         d.数字模板 = digit;
-        if (shown > 0)
-            foreach (char c in shown.ToString()) Obj("数字图", 0, 0, d.gameObject).AddComponent<Image>().sprite = d.Numbers[c - '0'];
+        if (shown > 0) d.SetNumber(shown);
         return d;
     }
 
