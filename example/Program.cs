@@ -10,11 +10,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        Host.Reset();
-        Host.OnSound = s => Console.WriteLine("sound " + s);
-        Host.OnPrint = Console.WriteLine;
-        Levels.Register();
-        Host.Load(args.Length > 0 ? args[0] : "Level-1");
+        Begin(args.Length > 0 ? args[0] : "Level-1", s => Console.WriteLine("sound " + s), Console.WriteLine);
         string line;
         while (!Host.QuitCalled && (line = Console.ReadLine()) != null)
         {
@@ -29,6 +25,16 @@ public static class Program
         }
         if (Host.QuitCalled) Console.WriteLine("quit");
         return 0;
+    }
+
+    // A fresh world with the levels registered, the sounds and printed lines handed on, and the level loaded.
+    public static void Begin(string level, Action<string> onSound, Action<string> onPrint)
+    {
+        Host.Reset();
+        Host.OnSound = onSound;
+        Host.OnPrint = onPrint;
+        Levels.Register();
+        Host.Load(level);
     }
 }
 

@@ -10,14 +10,7 @@ public abstract class Game
 {
     protected readonly List<string> sounds = new List<string>(), printed = new List<string>();
 
-    protected void Start(string level = "Level-1")
-    {
-        Host.Reset();
-        Host.OnSound = sounds.Add;
-        Host.OnPrint = printed.Add;
-        Levels.Register();
-        Host.Load(level);
-    }
+    protected void Start(string level = "Level-1") => Program.Begin(level, sounds.Add, printed.Add);
 
     protected static void Do(params string[] commands)
     {
