@@ -54,8 +54,8 @@ public class greenbird : MonoBehaviour
 				{
 					yield return new WaitForSeconds(0.01f);
 				}
-				// Drops the carried egg at the nest; it keeps its owner, so findegg can pick it
-				// again.
+				// Drops the carried egg at the nest; it is no longer stolen, so its owner is cleared.
+				this.hand.GetComponent<蛋>().owner = null;
 				base.transform.DetachChildren();
 				this.hand = null;
 			}

@@ -407,7 +407,12 @@ public class Jobs : Game
         for (int i = 0; i < 5 * 60 && egg.transform.parent != green.transform; i++) Host.Frames(1);
         Assert.Same(green.transform, egg.transform.parent);
         for (int i = 0; i < 3 * 60 && egg.transform.parent != null; i++) Host.Frames(1);
-        Assert.True(Vector2.Distance(Find("鸟巢").transform.position, egg.transform.position) < 1);
+        for (int i = 0; i < 90; i++, Host.Frames(1))
+        {
+            Assert.True(thief != null);
+            Assert.Null(egg.transform.parent);
+            Assert.True(Vector2.Distance(Find("鸟巢").transform.position, egg.transform.position) < 1);
+        }
         green.time = 0.5f;
         Do("wait 1");
         Gone(green);
