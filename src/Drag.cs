@@ -258,9 +258,8 @@ public class Drag : MonoBehaviour
 
     void FixedUpdate()
     {
-        // The velocity components are compared with their signs, so leftward or falling motion
-        // also counts as stopped.
-        if (isshoot&&!die&& GetComponent<Rigidbody2D>().velocity.x <= 0.01f&& GetComponent<Rigidbody2D>().velocity.y <= 0.01f)
+        // Counts a step as stopped only when both speed components are at most 0.01.
+        if (isshoot&&!die&& Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) <= 0.01f&& Mathf.Abs(GetComponent<Rigidbody2D>().velocity.y) <= 0.01f)
         {
             stoptime += 0.01f;
         }
@@ -285,7 +284,7 @@ public class Drag : MonoBehaviour
 
             游戏控制中心.飞鸟集.Remove(gameObject);
             Destroy(gameObject);
-            StartCoroutine(游戏控制中心.回来(1));
+            游戏控制中心.StartCoroutine(游戏控制中心.回来(1));
         }
 
         当前鸟的速度=GetComponent<Rigidbody2D>().velocity;

@@ -42,6 +42,7 @@ public class GameCenter : MonoBehaviour {
     public float[] ForwardBackSize;//镜头身后限制
 
     private float hight;
+    private bool 赢过;
     public bool movecamera = false;
     public GameObject 分数显示;
     public ui界面 界面;//输了赢了
@@ -199,6 +200,12 @@ public class GameCenter : MonoBehaviour {
             
             if (全猪集.Count == 0)
             {
+                // Several callers reach the win; it is paid and shown once.
+                if (赢过)
+                {
+                    yield break;
+                }
+                赢过 = true;
                 赢了();
                 yield return new WaitForSeconds(2);
                 界面.over(true);

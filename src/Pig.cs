@@ -107,7 +107,7 @@ public class Pig : MonoBehaviour
 			}
 		}
 		// With an empty states list the first collision of any speed destroys the pig.
-		if (this.nowstate >= this.states.Count)
+		if (this.nowstate >= this.states.Count && !this.die)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.boom);
 			gameObject.transform.position = base.transform.position;
@@ -122,6 +122,7 @@ public class Pig : MonoBehaviour
 			if (!this.die)
 			{
 				this.游戏控制中心.PlaySound(this.死了的声音);
+				this.die = true;
 			}
 			// Detaches children so attached objects survive the pig's destruction.
 			base.transform.DetachChildren();

@@ -73,6 +73,7 @@ public class 相机 : MonoBehaviour
                 // Drag speed is the cursor's x change since the previous physics step, scaled down
                 // by 100; beforemousepos is updated at the end of every controlled step.
                 mousex = (Input.mousePosition.x - beforemousepos) / 100;
+                mouseoffset = mousex;
                 游戏控制中心.movecamera = true;
                 // Panning is allowed only while the camera is no more than 2 units left of the
                 // slingshot and 4 units right of the enemy centre, each widened by widthadd.

@@ -13,7 +13,7 @@ public class 蓝鸟 : MonoBehaviour
         StartCoroutine("跳跃");
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (GetComponent<Drag>().isshoot&&!jiao)
         {
@@ -181,13 +181,12 @@ public class 蓝鸟 : MonoBehaviour
 
             
 
-            // tiao is never assigned here, so only the jumping flag guards against starting a
-            // second bounce loop.
+            // tiao holds the one bounce loop, so a later landing does not start a second.
             if (!GetComponent<Drag>().jumping && tiao == null)
             {
 
                 
-                    StartCoroutine("弹跳");
+                    tiao = StartCoroutine("弹跳");
                 
                 
                 

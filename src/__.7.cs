@@ -107,7 +107,7 @@ public class 红鸟 : MonoBehaviour
             if (!GetComponent<Drag>().isshoot && !GetComponent<Drag>().是否上膛 && GetComponent<Drag>().jumping == false && tiao == null)
             {
               
-                StartCoroutine("弹跳");
+                tiao = StartCoroutine("弹跳");
             }
         }
     }

@@ -77,7 +77,7 @@ public class 弹弓 : MonoBehaviour
 
         }
 
-        bird.transform.rotation = new Quaternion(0,0,0,0);
+        bird.transform.rotation = Quaternion.Euler(0, 0, 0);
         bird.transform.DORotate(new Vector3(0, 0, 360), 1,RotateMode.FastBeyond360);
         StartCoroutine(鸟的轨迹(bird));
         // Polls the flag set by the trajectory coroutine and clears it afterwards so the next bird

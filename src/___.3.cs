@@ -105,7 +105,7 @@ public class 普通猪 : MonoBehaviour
 		        }
 		    }
 		    // Hits from other pigs never kill, even when the face index is already high enough.
-		    if(nowstate >= health && !enemy.name.Contains("猪")
+		    if(nowstate >= health && !die && !enemy.name.Contains("猪")
 		    						&& !enemy.name.Contains("pig"))
 		    {
 		        GameObject a = Instantiate(boom);
@@ -117,6 +117,7 @@ public class 普通猪 : MonoBehaviour
 				if(!die)
 				{
 					游戏控制中心.PlaySound(死了的声音);
+					die = true;
 				}
 				// Child 1 is treated as an egg that must be freed and unparented before the pig is
 				// destroyed.

@@ -39,6 +39,9 @@ public class 猪的基础 : MonoBehaviour
 
     public void gethurt(float damage)
     {
+        // A pig at zero health has died already; a later hurt does not kill it again.
+        if(health <= 0)
+            return;
         health -= damage;
         foreach(状态 i in 所有状态)
         {
@@ -57,7 +60,7 @@ public class 猪的基础 : MonoBehaviour
 	public void die()
 	{
 		// Eggs are unparented before Destroy so they survive the pig.
-		for(int i=0;i<transform.childCount;i++)
+		for(int i=transform.childCount-1;i>=0;i--)
     	{
     		if(transform.GetChild(i).name.Contains("蛋"))
     		{

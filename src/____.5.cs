@@ -6,7 +6,7 @@ using UnityEngine;
 public class 红鸟能力 : MonoBehaviour {
     public GameObject BigBird;
     public bool use = false;
-    private void FixedUpdate()
+    private void Update()
     {
         if(Input.GetMouseButtonDown(0))
         {

@@ -98,12 +98,12 @@ public class block : MonoBehaviour {
         Vector2 size = GetComponent<SpriteRenderer>().bounds.size;
         // h is between 1 and maxfxcount - 1, since the upper bound is excluded.
         int h = Random.Range(1, fx.GetComponent<Fx>().maxfxcount);
-        float s = GetComponent<Rigidbody2D>().velocity.x > GetComponent<Rigidbody2D>().velocity.y ? GetComponent<Rigidbody2D>().velocity.x : GetComponent<Rigidbody2D>().velocity.y;
+        float s = Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) > Mathf.Abs(GetComponent<Rigidbody2D>().velocity.y) ? Mathf.Abs(GetComponent<Rigidbody2D>().velocity.x) : Mathf.Abs(GetComponent<Rigidbody2D>().velocity.y);
         if (fx != null)
         {
             for (int i = 0; i < h; i++)
             {
-                // Debris scales with half the larger velocity component, capped at Fx.size; a
+                // Debris scales with half the larger speed component, capped at Fx.size; a
                 // speed of 4 gives scale 2 unless the cap is lower.
                 float tempsize = s/2;
                 GameObject Myfx = Instantiate(fx);
@@ -121,7 +121,7 @@ public class block : MonoBehaviour {
                 }
             }
         }
-        if (nowstate >= states.Count)
+        if (nowstate >= states.Count && 游戏控制中心.建筑集.Contains(this.gameObject))
         {
             for (int i = 0; i < h; i++)
             {
@@ -139,7 +139,7 @@ public class block : MonoBehaviour {
                 }
             }
             // Removed from 建筑集 before the destroy, so the camera's settle loop never reads a
-            // destroyed block.
+            // destroyed block and a later call in the same frame does not explode it again.
             游戏控制中心.建筑集.Remove(this.gameObject);
             GameObject Myboom = Instantiate(boom);
             Myboom.transform.position = transform.position;

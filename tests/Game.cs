@@ -21,6 +21,17 @@ public abstract class Game
     protected static void Shoot(float dx, float dy) =>
         Do("press -6 -1.7", FormattableString.Invariant($"move {-6 - dx} {-1.7 - dy}"), "wait 0.1", "release");
 
+    // A left click at 0,0 in a frame that runs no physics step.
+    protected static void ClickBetweenSteps()
+    {
+        Do("move 0 0");
+        while (Host.FixedStepNext) Host.Frames(1);
+        Host.Button(0, true);
+        Host.Frames(1);
+        Host.Button(0, false);
+        Host.Frames(1);
+    }
+
     protected static GameObject Find(string name) => Host.Object(name);
     protected static void Gone(UnityEngine.Object o) => Assert.True(o == null);
     protected static T Get<T>(string name) => Find(name).GetComponent<T>();

@@ -69,7 +69,8 @@ public class Jobs : Game
         Start();
         Do("wait 1.5");
         Shoot(0.9f, 0.4f);
-        Do("wait 0.3", "click 0 0");
+        Do("wait 0.3");
+        ClickBetweenSteps();
         Assert.NotNull(Find("大红鸟(Clone)"));
         Assert.Null(Find("红鸟"));
         Do("wait 2.1");
@@ -77,7 +78,9 @@ public class Jobs : Game
         Assert.NotNull(Find("羽毛(Clone)"));
 
         Shoot(0.9f, 0.4f);
-        Do("wait 0.3", "click 0 0", "wait 1.2");
+        Do("wait 0.3");
+        ClickBetweenSteps();
+        Do("wait 1.2");
         Rigidbody2D blue = Get<Rigidbody2D>("蓝鸟");
         Assert.True(blue.velocity.magnitude < 0.05f);
         Do("wait 2.1");
@@ -148,11 +151,14 @@ public class Jobs : Game
         Do("wait 14");
         Assert.Empty(Center.全猪集);
         Assert.Contains("鸟欢呼", sounds);
-        Assert.Contains("胜利", sounds);
+        Assert.Single(sounds, s => s == "胜利");
         Assert.True(Find("过关菜单").activeSelf);
         Assert.True(Find("下一关").activeSelf);
         Assert.Equal(Center.score.ToString().Length, Find("结束总分").transform.childCount);
-        Assert.True(Center.score > 2 * 10000 + 3 * 5000);
+        // Two birds left, two pigs, the king pig and a block, each paid once; the birds' hits add less
+        // than a second round of the birds' 10000.
+        int paid = 2 * 10000 + 2 * 5000 + 3000 + 500;
+        Assert.InRange(Center.score, paid, paid + 2 * 10000);
     }
 
     [Fact]
@@ -318,20 +324,39 @@ public class Jobs : Game
             piglet = Find("弹弓猪崽(Clone)");
         }
         Host.Frames(1);
-        Vector3 target = piglet.GetComponent<弹弓猪仔>().目标;
-        GameObject bird = Center.飞鸟集.First(b => b.transform.position == target);
-        float nearest = float.MaxValue;
-        for (int i = 0; i < 70; i++)
-        {
-            Host.Frames(1);
-            nearest = System.Math.Min(nearest, Vector2.Distance(Find("放猪点").transform.position, piglet.transform.position));
-        }
-        Assert.True(nearest < 0.05f);
+        var fling = piglet.GetComponent<弹弓猪仔>();
+        GameObject bird = Center.飞鸟集.First(b => b.transform.position == fling.目标);
+        Assert.True(RideAndPullBack(piglet, () => fling.isshoot) < 0.05f);
         Do("wait 4.5");
         Gone(bird);
         Assert.Contains("鸟死了", sounds);
         Do("wait 5.5");
         Gone(piglet);
+
+        var real = Spawn(1, 10, 3).GetComponent<真猪>();
+        Host.Frames(1);
+        RideAndPullBack(real.gameObject, () => real.isshoot);
+    }
+
+    // Rides onto the pig slingshot, then pulls back straight against the way it is flung; returns how
+    // near the ride came to the seat.
+    static float RideAndPullBack(GameObject pig, System.Func<bool> shot)
+    {
+        float nearest = float.MaxValue;
+        for (int i = 0; i < 120 && shot(); i++)
+        {
+            Host.Frames(1);
+            nearest = System.Math.Min(nearest, Vector2.Distance(Find("放猪点").transform.position, pig.transform.position));
+        }
+        Vector2 seat = pig.transform.position, back = seat;
+        for (int i = 0; i < 30 && !shot(); i++)
+        {
+            back = pig.transform.position;
+            Host.Frames(1);
+        }
+        Host.Frames(10);
+        Assert.True(Vector2.Angle(back - seat, (Vector2)pig.transform.position - seat) > 175);
+        return nearest;
     }
 
     [Fact]

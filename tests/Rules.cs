@@ -152,6 +152,29 @@ public class Rules : Game
     }
 
     [Fact]
+    public void TwoHitsAtOnceKillAPigOrBreakABlockOnce()
+    {
+        Start();
+        Do("wait 1");
+        void Hit(string bird, Vector3 at, float vx)
+        {
+            Rigidbody2D body = Get<Rigidbody2D>(bird);
+            body.transform.position = at;
+            body.velocity = new Vector2(vx, 0);
+        }
+        foreach (var (name, points) in new[] { ("猪", 5000), ("普通猪", 5000), ("王猪", 3000), ("木块", 500) })
+        {
+            GameObject target = Find(name);
+            int score = Center.score;
+            Hit("黄鸟", target.transform.position + new Vector3(-0.7f, 0, 0), 9);
+            Hit("黑鸟", target.transform.position + new Vector3(0.7f, 0, 0), -9);
+            Do("wait 0.05");
+            Gone(target);
+            Assert.Equal(score + points, Center.score);
+        }
+    }
+
+    [Fact]
     public void APigletAimsAtAFreeBirdThenTheCampElseDies()
     {
         Start("Level-4");

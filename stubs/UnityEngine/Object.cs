@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         string objectName;
         internal bool destroyed;
-        internal bool dying;
 
         public virtual string name { get => objectName; set => objectName = value; }
 

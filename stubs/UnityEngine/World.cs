@@ -104,8 +104,9 @@ namespace UnityEngine
             return methods[(type, name)] = m;
         }
 
-        // A disabled behaviour, one on an inactive object, or one that is going, gets no messages.
-        internal static bool Ready(MonoBehaviour b) => !b.destroyed && !b.dying && b.enabled && !b.go.dying && b.go.Live;
+        // A disabled behaviour, or one on an inactive object, gets no messages; one whose Destroy is
+        // pending still does until the end of the frame, as in Unity.
+        internal static bool Ready(MonoBehaviour b) => !b.destroyed && b.enabled && b.go.Live;
 
         internal static void Send(MonoBehaviour b, string name, object arg = null)
         {
@@ -186,11 +187,6 @@ namespace UnityEngine
         internal static void Destroy(Object obj, float t)
         {
             if (obj == null) return;
-            if (t <= 0)
-            {
-                obj.dying = true;
-                if (obj is GameObject g) foreach (var c in g.components) c.dying = true;
-            }
             destroys.Add((obj, time + t));
         }
 
