@@ -233,9 +233,9 @@ public class Drag : MonoBehaviour
         List<GameObject> 屁屁轨迹 = 游戏控制中心.屁屁轨迹;
         if (屁屁轨迹.Count > 0)
         {
-            foreach (GameObject gameObject in 屁屁轨迹)
+            foreach (GameObject 屁fx in 屁屁轨迹)
             {
-                Destroy(gameObject.gameObject);
+                Destroy(屁fx);
             }
             屁屁轨迹.Clear();
         }

@@ -292,11 +292,11 @@ public class GameCenter : MonoBehaviour {
     public void GetMaxHeight()
     {
         hight = 0;
-        foreach(GameObject bird in 建筑集)
+        foreach(GameObject 建筑 in 建筑集)
         {
-            if (hight < bird.transform.position.y)
+            if (hight < 建筑.transform.position.y)
             {
-                hight = bird.transform.position.y;
+                hight = 建筑.transform.position.y;
             }
         }
     }

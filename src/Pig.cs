@@ -58,35 +58,35 @@ public class Pig : MonoBehaviour
 	{
 		if (other.gameObject.GetComponent<Rigidbody2D>() != null)
 		{
-			float num = Mathf.Abs(other.gameObject.GetComponent<Rigidbody2D>().velocity.x);
-			float num2 = Mathf.Abs(other.gameObject.GetComponent<Rigidbody2D>().velocity.y);
+			float 对方速度x = Mathf.Abs(other.gameObject.GetComponent<Rigidbody2D>().velocity.x);
+			float 对方速度y = Mathf.Abs(other.gameObject.GetComponent<Rigidbody2D>().velocity.y);
 			// Thresholds are health/4, health/2 and health; with health 1 a speed of 1 adds three
 			// states at once.
-			if (num >= this.health / 4f || num2 >= this.health / 4f)
+			if (对方速度x >= this.health / 4f || 对方速度y >= this.health / 4f)
 			{
 				this.nowstate++;
 			}
-			if (num >= this.health / 2f || num2 >= this.health / 2f)
+			if (对方速度x >= this.health / 2f || 对方速度y >= this.health / 2f)
 			{
 				this.nowstate++;
 			}
-			if (num >= this.health || num2 >= this.health)
+			if (对方速度x >= this.health || 对方速度y >= this.health)
 			{
 				this.nowstate++;
 			}
 		}
 		// The pig's own speed counts too, so falls and being flung damage it as well.
-		float num3 = Mathf.Abs(base.GetComponent<Rigidbody2D>().velocity.x);
-		float num4 = Mathf.Abs(base.GetComponent<Rigidbody2D>().velocity.y);
-		if (num3 >= this.health / 4f || num4 >= this.health / 4f)
+		float 速度x = Mathf.Abs(base.GetComponent<Rigidbody2D>().velocity.x);
+		float 速度y = Mathf.Abs(base.GetComponent<Rigidbody2D>().velocity.y);
+		if (速度x >= this.health / 4f || 速度y >= this.health / 4f)
 		{
 			this.nowstate++;
 		}
-		if (num3 >= this.health / 2f || num4 >= this.health / 2f)
+		if (速度x >= this.health / 2f || 速度y >= this.health / 2f)
 		{
 			this.nowstate++;
 		}
-		if (num3 >= this.health || num4 >= this.health)
+		if (速度x >= this.health || 速度y >= this.health)
 		{
 			this.nowstate++;
 		}
@@ -96,10 +96,10 @@ public class Pig : MonoBehaviour
 	private void 坏了()
 	{
 		// Integer Random.Range excludes 2, so this is always 1.
-		int num = UnityEngine.Random.Range(1, 2);
+		int fxcount = UnityEngine.Random.Range(1, 2);
 		if (this.fx != null)
 		{
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < fxcount; i++)
 			{
 				UnityEngine.Object.Instantiate<GameObject>(this.fx).transform.position = 
 					new Vector2(base.transform.position.x + UnityEngine.Random.Range(-1f, 1f) * (float)this.FxHorizontal, 
@@ -109,8 +109,8 @@ public class Pig : MonoBehaviour
 		// With an empty states list the first collision of any speed destroys the pig.
 		if (this.nowstate >= this.states.Count && !this.die)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.boom);
-			gameObject.transform.position = base.transform.position;
+			GameObject newBoom = UnityEngine.Object.Instantiate<GameObject>(this.boom);
+			newBoom.transform.position = base.transform.position;
 			this.游戏控制中心.展示分数(base.transform.position, 5000, 1f, 1f);
 			this.游戏控制中心.全猪集.Remove(base.gameObject);
 			// The next level loads when the last registered pig dies; thieves are removed from the
@@ -126,7 +126,7 @@ public class Pig : MonoBehaviour
 			}
 			// Detaches children so attached objects survive the pig's destruction.
 			base.transform.DetachChildren();
-			UnityEngine.Object.Destroy(gameObject, 0.3f);
+			UnityEngine.Object.Destroy(newBoom, 0.3f);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 	}

@@ -17,9 +17,9 @@ public class greenbird : MonoBehaviour
 
 	private void die()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.boom);
-		gameObject.transform.position = base.transform.position;
-		UnityEngine.Object.Destroy(gameObject, 0.1f);
+		GameObject newBoom = UnityEngine.Object.Instantiate<GameObject>(this.boom);
+		newBoom.transform.position = base.transform.position;
+		UnityEngine.Object.Destroy(newBoom, 0.1f);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 
@@ -33,14 +33,14 @@ public class greenbird : MonoBehaviour
 			this.aim = this.findegg();
 			if (this.aim != null && this.hand == null)
 			{
-				Vector2 vector = (this.aim.transform.position - base.transform.position).normalized;
+				Vector2 direction = (this.aim.transform.position - base.transform.position).normalized;
 				DOTween.To(() => this.rotatespeed, delegate(float x)
 				{
 					this.rotatespeed = x;
 				}, 260f, 0.3f);
 				// Aims 1.5 beyond the egg along the approach line so it passes through it;
 				// FixedUpdate grabs it within 0.3.
-				base.transform.DOMove((Vector2)this.aim.transform.position + vector * 1.5f, 0.5f, false).
+				base.transform.DOMove((Vector2)this.aim.transform.position + direction * 1.5f, 0.5f, false).
 					SetEase(Ease.InOutSine);
 			}
 			else if (this.aim == null && this.hand == null)
@@ -89,11 +89,11 @@ public class greenbird : MonoBehaviour
 	{
 		if (this.hand == null)
 		{
-			foreach (GameObject gameObject in this.游戏控制中心.张全蛋)
+			foreach (GameObject egg in this.游戏控制中心.张全蛋)
 			{
-				if (gameObject.GetComponent<蛋>().owner != null)
+				if (egg.GetComponent<蛋>().owner != null)
 				{
-					return gameObject;
+					return egg;
 				}
 			}
 		}

@@ -91,21 +91,21 @@ public class 偷偷猪 : MonoBehaviour
 			base.transform.position = MyTools.GetBezierPoint(t, start, center, end);
 			yield return new WaitForSeconds(0.01f);
 		}
-		foreach (GameObject gameObject in this.游戏控制中心.张全蛋)
+		foreach (GameObject egg in this.游戏控制中心.张全蛋)
 		{
-			if (gameObject != null && Mathf.Abs(gameObject.transform.position.x - base.transform.position.x) < 0.5f)
+			if (egg != null && Mathf.Abs(egg.transform.position.x - base.transform.position.x) < 0.5f)
 			{
 				// Takes only free, unparented eggs so two thieves never share one.
-				if (gameObject.GetComponent<蛋>().owner == null && gameObject.transform.parent == null)
+				if (egg.GetComponent<蛋>().owner == null && egg.transform.parent == null)
 				{
-					gameObject.transform.parent = base.transform;
-					gameObject.GetComponent<蛋>().owner = base.gameObject;
-					this.hand = gameObject;
+					egg.transform.parent = base.transform;
+					egg.GetComponent<蛋>().owner = base.gameObject;
+					this.hand = egg;
 					this.hand.transform.localScale = new Vector3(1.3f, 1.3f, 1.3f);
 					this.hand.transform.localPosition = new Vector3(0f, 0f, -0.1f);
 					break;
 				}
-				print(Mathf.Abs(gameObject.transform.position.x - base.transform.position.x));
+				print(Mathf.Abs(egg.transform.position.x - base.transform.position.x));
 			}
 		}
 		yield break;

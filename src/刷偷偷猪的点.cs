@@ -13,10 +13,10 @@ public class 刷偷偷猪的点 : MonoBehaviour
 	{
 		for (;;)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.偷偷猪);
-			gameObject.name = "偷偷猪";
-			gameObject.transform.position = base.transform.position + new Vector3(0f, 0f, 0.14f);
-			gameObject.GetComponent<偷偷猪>().movespeed = this.movespeed;
+			GameObject pig = UnityEngine.Object.Instantiate<GameObject>(this.偷偷猪);
+			pig.name = "偷偷猪";
+			pig.transform.position = base.transform.position + new Vector3(0f, 0f, 0.14f);
+			pig.GetComponent<偷偷猪>().movespeed = this.movespeed;
 			// Integer range gives spawntime to spawntime+9 seconds between spawns.
 			yield return new WaitForSeconds((float)UnityEngine.Random.Range(this.spawntime, this.spawntime + 10));
 		}

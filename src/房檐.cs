@@ -28,10 +28,10 @@ public class 房檐 : MonoBehaviour
 		this.health -= damage;
 		if (this.health <= 0)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.boom);
-			gameObject.transform.localScale = new Vector3(3f, 3f, 3f);
-			gameObject.transform.position = base.transform.position;
-			UnityEngine.Object.Destroy(gameObject, 0.2f);
+			GameObject newBoom = UnityEngine.Object.Instantiate<GameObject>(this.boom);
+			newBoom.transform.localScale = new Vector3(3f, 3f, 3f);
+			newBoom.transform.position = base.transform.position;
+			UnityEngine.Object.Destroy(newBoom, 0.2f);
 			UnityEngine.Object.Destroy(base.gameObject);
 		}
 	}

@@ -18,36 +18,36 @@ public class 招募 : MonoBehaviour
 
 	public void OnMouseDown()
 	{
-		int key = 0;
+		int 价格 = 0;
 		switch (this.招募索引)
 		{
 		case 0:
-			key = 10000;
+			价格 = 10000;
 			break;
 		case 1:
-			key = 20000;
+			价格 = 20000;
 			break;
 		case 2:
-			key = 700000;
+			价格 = 700000;
 			break;
 		case 3:
-			key = 50000;
+			价格 = 50000;
 			break;
 		}
 		// Index 2 is only charged and spawned in place while GameCenter.白斩鸡 is null.
 		if (this.招募索引 == 2 && 
 			游戏控制中心.白斩鸡 == null && 
-			游戏控制中心.花钱(base.transform.position, key, 2f, 1f))
+			游戏控制中心.花钱(base.transform.position, 价格, 2f, 1f))
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.birds[this.招募索引]);
-			gameObject.name = this.birds[this.招募索引].name;
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.spawnfx);
-			gameObject2.transform.position = base.transform.position + new Vector3(0f, 0f, -1f);
-			UnityEngine.Object.Destroy(gameObject2, 0.2f);
-			gameObject.transform.position = base.transform.position;
+			GameObject bird = UnityEngine.Object.Instantiate<GameObject>(this.birds[this.招募索引]);
+			bird.name = this.birds[this.招募索引].name;
+			GameObject fx = UnityEngine.Object.Instantiate<GameObject>(this.spawnfx);
+			fx.transform.position = base.transform.position + new Vector3(0f, 0f, -1f);
+			UnityEngine.Object.Destroy(fx, 0.2f);
+			bird.transform.position = base.transform.position;
 			return;
 		}
-		if (this.招募索引 != 2 && 游戏控制中心.花钱(base.transform.position, key, 2f, 1f))
+		if (this.招募索引 != 2 && 游戏控制中心.花钱(base.transform.position, 价格, 2f, 1f))
 		{
 			// Indices 0 and 3 fly to the launcher or bowl; index 1 stays where it spawns.
 			if (this.招募索引 == 0 || this.招募索引 == 3)
@@ -57,12 +57,12 @@ public class 招募 : MonoBehaviour
 			}
 			if (this.招募索引 == 1)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.birds[this.招募索引]);
-				gameObject.name = this.birds[this.招募索引].name;
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.spawnfx);
-				gameObject2.transform.position = base.transform.position + new Vector3(0f, 0f, -1f);
-				UnityEngine.Object.Destroy(gameObject2, 0.2f);
-				gameObject.transform.position = base.transform.position;
+				GameObject bird = UnityEngine.Object.Instantiate<GameObject>(this.birds[this.招募索引]);
+				bird.name = this.birds[this.招募索引].name;
+				GameObject fx = UnityEngine.Object.Instantiate<GameObject>(this.spawnfx);
+				fx.transform.position = base.transform.position + new Vector3(0f, 0f, -1f);
+				UnityEngine.Object.Destroy(fx, 0.2f);
+				bird.transform.position = base.transform.position;
 			}
 		}
 	}
@@ -74,12 +74,12 @@ public class 招募 : MonoBehaviour
 	private IEnumerator 找到新的小鸟()
 	{
 		GameObject bird = UnityEngine.Object.Instantiate<GameObject>(this.birds[this.招募索引]);
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.spawnfx);
+		GameObject fx = UnityEngine.Object.Instantiate<GameObject>(this.spawnfx);
 		// god stays true for the whole flight and is cleared only if the bird still exists at the
 		// end.
 		bird.GetComponent<Drag>().god = true;
-		gameObject.transform.position = base.transform.position + new Vector3(0f, 0f, -1f);
-		UnityEngine.Object.Destroy(gameObject, 0.2f);
+		fx.transform.position = base.transform.position + new Vector3(0f, 0f, -1f);
+		UnityEngine.Object.Destroy(fx, 0.2f);
 		bird.transform.position = base.transform.position;
 		
 		float t = 0f;
@@ -89,10 +89,10 @@ public class 招募 : MonoBehaviour
 		{
 			end = this.碗.transform.position + new Vector3(0f, 0.5f, 0f);
 		}
-		float num = end.x - base.transform.position.x;
+		float 距离 = end.x - base.transform.position.x;
 		// Control point sits halfway in x and 1.5 above the target, giving an arc; e.g. camp x=0,
 		// end x=4 puts it at x=2.
-		Vector3 center = new Vector3(end.x - num / 2f, end.y + 1.5f, end.z);
+		Vector3 center = new Vector3(end.x - 距离 / 2f, end.y + 1.5f, end.z);
 		// A 1-second linear tween drives t from 0 to 1; the loop polls it rather than moving the
 		// bird directly.
 		DOTween.To(() => t, delegate(float x)
@@ -139,17 +139,17 @@ public class 招募 : MonoBehaviour
 	{
 		for (int i = 0; i < fxcount; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.羽毛特效[UnityEngine.Random.Range(0, this.羽毛特效.Count)]);
-			gameObject.transform.localScale = new Vector3(scale, scale, scale);
-			gameObject.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -0.04f + UnityEngine.Random.Range(0f, -0.02f));
+			GameObject fx = UnityEngine.Object.Instantiate<GameObject>(this.羽毛特效[UnityEngine.Random.Range(0, this.羽毛特效.Count)]);
+			fx.transform.localScale = new Vector3(scale, scale, scale);
+			fx.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -0.04f + UnityEngine.Random.Range(0f, -0.02f));
 		}
 		// Random.Range with ints excludes the max, so 2 or 3 smoke puffs.
-		int num = UnityEngine.Random.Range(2, 4);
-		for (int j = 0; j < num; j++)
+		int 烟雾数量 = UnityEngine.Random.Range(2, 4);
+		for (int j = 0; j < 烟雾数量; j++)
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.烟雾);
-			gameObject2.transform.position = base.transform.position;
-			gameObject2.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -0.04f + UnityEngine.Random.Range(0f, -0.02f));
+			GameObject 烟雾fx = UnityEngine.Object.Instantiate<GameObject>(this.烟雾);
+			烟雾fx.transform.position = base.transform.position;
+			烟雾fx.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, -0.04f + UnityEngine.Random.Range(0f, -0.02f));
 		}
 	}
 

@@ -55,7 +55,7 @@ public class 蓝鸟 : MonoBehaviour
         // Each pass subtracts 0.1 from 60, so about 600 passes of roughly 0.1 s, spawning two
         // copies per pass.
         float time = 60;
-        float angel = 0;
+        float angle = 0;
         /////发射小鸟
         while (time > 0)
         {
@@ -78,7 +78,7 @@ public class 蓝鸟 : MonoBehaviour
 
             // The two copies fly in opposite directions at speed 10; the angle advances 15 degrees
             // per pass, sweeping a full circle every 24 passes.
-            Vector2 direction = new Vector2(Mathf.Cos(angel * Mathf.Deg2Rad), Mathf.Sin(angel * Mathf.Deg2Rad)).normalized;
+            Vector2 direction = new Vector2(Mathf.Cos(angle * Mathf.Deg2Rad), Mathf.Sin(angle * Mathf.Deg2Rad)).normalized;
             copybird[0].GetComponent<Rigidbody2D>().velocity = direction * 10;
             copybird[0].GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
             copybird[1].GetComponent<Rigidbody2D>().velocity = -direction * 10;
@@ -92,10 +92,10 @@ public class 蓝鸟 : MonoBehaviour
             copybird[0].GetComponent<CircleCollider2D>().enabled = true;
             copybird[1].GetComponent<CircleCollider2D>().enabled = true;
             time -= 0.1f;
-            angel += 15;
-            if (angel>360)
+            angle += 15;
+            if (angle>360)
             {
-                angel = 0;
+                angle = 0;
             }
             yield return new WaitForSeconds(0.05f);
         }
