@@ -111,7 +111,7 @@ public class Drag : MonoBehaviour
             // R is the pull length. While dragging it is measured to the mouse, and it is capped
             // at 1.
             R = Vector2.Distance(transform.position, 放鸟点.transform.position);
-            targetDir = (Vector2) 放鸟点.transform.position - (Vector2)transform.position;
+            targetDir = 放鸟点.transform.position - transform.position;
             
 
             if (onclick)
@@ -207,7 +207,7 @@ public class Drag : MonoBehaviour
         GetComponent<Rigidbody2D>().angularDrag = 5;
         // Launch speed is pad distance times 射出速度. At the largest pull (1 + 0.1 = 1.1) with the
         // default 7, the speed is 7.7.
-        Vector2 射出方向 = (Vector2) 放鸟点.transform.position - (Vector2) 垫垫.transform.position;
+        Vector2 射出方向 = 放鸟点.transform.position - 垫垫.transform.position;
         射出方向 = 射出方向.normalized;
         float 射出力度 = Vector2.Distance(放鸟点.transform.position, 垫垫.transform.position);
         transform.position = 垫垫.transform.position;

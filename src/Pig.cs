@@ -14,7 +14,7 @@ public class Pig : MonoBehaviour
 		while (!this.die)
 		{
 			this.游戏控制中心.PlaySound(this.猪哼哼[UnityEngine.Random.Range(0, this.猪哼哼.Count)]);
-			yield return new WaitForSeconds((float)UnityEngine.Random.Range(10, 20));
+			yield return new WaitForSeconds(UnityEngine.Random.Range(10, 20));
 		}
 		yield break;
 	}
@@ -102,8 +102,8 @@ public class Pig : MonoBehaviour
 			for (int i = 0; i < fxcount; i++)
 			{
 				UnityEngine.Object.Instantiate<GameObject>(this.fx).transform.position = 
-					new Vector2(base.transform.position.x + UnityEngine.Random.Range(-1f, 1f) * (float)this.FxHorizontal, 
-						base.transform.position.y + UnityEngine.Random.Range(-1f, 1f) * (float)this.FxVertical);
+					new Vector2(base.transform.position.x + UnityEngine.Random.Range(-1f, 1f) * this.FxHorizontal, 
+						base.transform.position.y + UnityEngine.Random.Range(-1f, 1f) * this.FxVertical);
 			}
 		}
 		// With an empty states list the first collision of any speed destroys the pig.

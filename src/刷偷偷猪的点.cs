@@ -18,7 +18,7 @@ public class 刷偷偷猪的点 : MonoBehaviour
 			pig.transform.position = base.transform.position + new Vector3(0f, 0f, 0.14f);
 			pig.GetComponent<偷偷猪>().movespeed = this.movespeed;
 			// Integer range gives spawntime to spawntime+9 seconds between spawns.
-			yield return new WaitForSeconds((float)UnityEngine.Random.Range(this.spawntime, this.spawntime + 10));
+			yield return new WaitForSeconds(UnityEngine.Random.Range(this.spawntime, this.spawntime + 10));
 		}
 	}
 
