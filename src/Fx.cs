@@ -27,7 +27,7 @@ public class Fx : MonoBehaviour {
         transform.DORotate(new Vector3(0,0,360), 4,RotateMode.FastBeyond360);
         // The shrink takes 3 seconds, but with the default 存在时间 of 1 the piece is destroyed first,
         // still partly visible.
-        transform.DOScale(new Vector3(0, 0, 0),3).SetEase(Ease.InCubic);
+        transform.DOScale(Vector3.zero,3).SetEase(Ease.InCubic);
         Destroy(gameObject, 存在时间);
     }
     void Update()

@@ -9,7 +9,7 @@ public class Smoke : MonoBehaviour
     void Start()
     {
         transform.DORotate(new Vector3(0, 0, 360), 3, RotateMode.FastBeyond360);
-        transform.DOScale(new Vector3(0,0,0), 3);
+        transform.DOScale(Vector3.zero, 3);
         Destroy(gameObject, 3);
     }
 

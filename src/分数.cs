@@ -25,11 +25,11 @@ public class 分数 : MonoBehaviour
         // is destroyed at 0.7s.
         Destroy(gameObject, 0.4f + time);
         SetNumber(this.number);
-        transform.localScale = new Vector3(0, 0, 0);
+        transform.localScale = Vector3.zero;
         transform.rotation = Quaternion.Euler(0, 0, 0);
         transform.DOScale(new Vector3(size, size, size), 0.2f);
         yield return new WaitForSeconds(time);
-        transform.DOScale(new Vector3(0, 0, 0), 0.2f);
+        transform.DOScale(Vector3.zero, 0.2f);
 
     }
     void Start()

@@ -78,9 +78,9 @@ public class 弹弓猪仔 : MonoBehaviour
 		// units above the target.
 		Vector3 center2 = new Vector3(end2.x - 飞去半距离 / 2,end2.y + Mathf.Abs(飞去半距离 / 2),end2.z);
 		Vector2 方向 = (center2 - start2).normalized;
-		float 角度 = Mathf.Atan(方向.y/方向.x) * 180/Mathf.PI;
-		float x射 = start2.x + Mathf.Cos(角度 * Mathf.PI / 180);
-		float y射 = start2.y + Mathf.Sin(角度 * Mathf.PI / 180);
+		float 角度 = Mathf.Atan(方向.y/方向.x) * Mathf.Rad2Deg;
+		float x射 = start2.x + Mathf.Cos(角度 * Mathf.Deg2Rad);
+		float y射 = start2.y + Mathf.Sin(角度 * Mathf.Deg2Rad);
 		// Short pull-back of one unit before release, lasting 0.2 s; the wait is slightly longer
 		// so it finishes.
 		transform.DOMove(new Vector2(x射,y射),0.2f).SetEase(Ease.Linear);

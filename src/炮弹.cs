@@ -26,7 +26,7 @@ public class 炮弹 : MonoBehaviour
     {
         if (begin)
         {
-            Vector2 norDir = new Vector2(1, 0);
+            Vector2 norDir = Vector2.right;
             norDir = norDir.normalized;
             float angle = Mathf.Atan2(norDir.y, norDir.x) * Mathf.Rad2Deg;
             transform.rotation = Quaternion.AngleAxis(angle, Vector3.forward);

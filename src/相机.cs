@@ -5,7 +5,7 @@ public class 相机 : MonoBehaviour
     public GameObject 弹弓;
     public float distance;
     public GameObject 背景;
-    public Vector2 widthadd = new Vector2(0,0);//控制移动
+    public Vector2 widthadd = Vector2.zero;//控制移动
     public float currentdistance;
     public GameCenter 游戏控制中心;//直接获取弹弓当前x方向坐标
     public GameObject 怪物中点;

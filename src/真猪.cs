@@ -78,9 +78,9 @@ public class 真猪 : MonoBehaviour
 		Vector3 center2 = new Vector3(end2.x - 飞去半距离 / 2,end2.y + Mathf.Abs(飞去半距离 / 2),end2.z);
 		Vector2 方向 = (center2 - start2).normalized;
 		// This value only picks the one unit pull-back direction before release.
-		float 角度 = Mathf.Atan(方向.y/方向.x) * 180/Mathf.PI;
-		float x射 = start2.x + Mathf.Cos(角度 * Mathf.PI / 180);
-		float y射 = start2.y + Mathf.Sin(角度 * Mathf.PI / 180);
+		float 角度 = Mathf.Atan(方向.y/方向.x) * Mathf.Rad2Deg;
+		float x射 = start2.x + Mathf.Cos(角度 * Mathf.Deg2Rad);
+		float y射 = start2.y + Mathf.Sin(角度 * Mathf.Deg2Rad);
 		transform.DOMove(new Vector2(x射,y射),0.2f).SetEase(Ease.Linear);
 		yield return new WaitForSeconds(0.21f);
 		GetComponent<猪的基础>().游戏控制中心.PlaySound("蓝鸟技能");
