@@ -60,11 +60,11 @@ public class ui界面 : MonoBehaviour
         // Toggles between y = 0 and y = 68. A y caught mid-tween that is not 0 is sent to 0.
         if (商店.GetComponent<RectTransform>().anchoredPosition.y != 0)
         {
-            DG.Tweening.DOTweenModuleUI.DOAnchorPos(商店.GetComponent<RectTransform>(), new Vector2(349, 0), 0.3f);
+            商店.GetComponent<RectTransform>().DOAnchorPos(new Vector2(349, 0), 0.3f);
         }
         else
         {
-            DG.Tweening.DOTweenModuleUI.DOAnchorPos(商店.GetComponent<RectTransform>(), new Vector2(349, 68), 0.3f);
+            商店.GetComponent<RectTransform>().DOAnchorPos(new Vector2(349, 68), 0.3f);
 
         }
     }
