@@ -4,7 +4,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Spinning piglet flung from the enemy slingshot; same flight as the piglet above, but with
+/// Spinning piglet flung from the enemy slingshot; same flight as 弹弓猪仔, but with
 /// per-tick rotation and a hurt sound on camp hits.
 /// </summary>
 public class 真猪 : MonoBehaviour
